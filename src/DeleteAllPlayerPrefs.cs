@@ -1,0 +1,19 @@
+/*
+ * Wipes all saved PlayerPrefs, on component reset or from the context menu.
+ */
+using UnityEngine;
+
+
+public class DeleteAllPlayerPrefs : MonoBehaviour
+{
+
+    void Reset()
+    {
+        PlayerPrefs.DeleteAll();
+    }
+    [ContextMenu("清空数据")]
+    public void DeleteAllData()
+    {
+        PlayerPrefs.DeleteAll();
+    }
+}

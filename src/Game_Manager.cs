@@ -589,6 +589,7 @@
 
         private void Update()
         {
+            if (isCamera) { came_on(); }
             if ((Input.GetKeyDown(KeyCode.Escape)) && !isComplete && !isFailed && !Alert.activeInHierarchy && !fuel_Counter_bg.activeInHierarchy)
             {
                 isPause = !isPause;

@@ -32,12 +32,26 @@ public class InappPurchases : MonoBehaviour
     
     void OnEnable()
     {
-
+        OpenIABEventManager.billingSupportedEvent += billingSupportedEvent;
+        OpenIABEventManager.billingNotSupportedEvent += billingNotSupportedEvent;
+        OpenIABEventManager.queryInventorySucceededEvent += queryInventorySucceededEvent;
+        OpenIABEventManager.queryInventoryFailedEvent += queryInventoryFailedEvent;
+        OpenIABEventManager.purchaseSucceededEvent += purchaseSucceededEvent;
+        OpenIABEventManager.purchaseFailedEvent += purchaseFailedEvent;
+        OpenIABEventManager.consumePurchaseSucceededEvent += consumePurchaseSucceededEvent;
+        OpenIABEventManager.consumePurchaseFailedEvent += consumePurchaseFailedEvent;
     }
 
     void OnDisable()
     {
-      
+        OpenIABEventManager.billingSupportedEvent -= billingSupportedEvent;
+        OpenIABEventManager.billingNotSupportedEvent -= billingNotSupportedEvent;
+        OpenIABEventManager.queryInventorySucceededEvent -= queryInventorySucceededEvent;
+        OpenIABEventManager.queryInventoryFailedEvent -= queryInventoryFailedEvent;
+        OpenIABEventManager.purchaseSucceededEvent -= purchaseSucceededEvent;
+        OpenIABEventManager.purchaseFailedEvent -= purchaseFailedEvent;
+        OpenIABEventManager.consumePurchaseSucceededEvent -= consumePurchaseSucceededEvent;
+        OpenIABEventManager.consumePurchaseFailedEvent -= consumePurchaseFailedEvent;
     }
 
     // Use this for initialization
@@ -375,7 +389,7 @@ public class InappPurchases : MonoBehaviour
         
         else
         {
-            Game_Manager.instance.inap_player_Health_granted();
+            Game_Manager.instance.inap_player_Health_granted2();
         }
 
     }

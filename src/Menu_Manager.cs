@@ -202,7 +202,7 @@ public class Menu_Manager : MonoBehaviour
 
 		if (Input.GetKeyDown(KeyCode.Escape) && anim_played)
 		{
-
+			if (!isEscape) { isEscape = true; play_click_anim_active(); }
 		}
 	}
 

@@ -342,6 +342,7 @@ public class Store_Manager : MonoBehaviour
         cash_Menu[1].text = "" + cash;
         cash_Menu[2].text = "" + cash;
         alert_cash.SetActive(false);
+        caluculate_Time_for_bonus();
     }
 
 

@@ -1,6 +1,6 @@
 /*
  * Stand-in for the OpenIAB billing plug-in (namespace OnePF), used by InappPurchases: a billing
- * service, not rebuilt. It answers unpaid: init reports billing supported, every purchase fails,
+ * service, not rebuilt. It answers on the next frame, as a store does, and always unpaid: init reports billing supported, every purchase fails,
  * and the inventory is always empty. It has no paid mode.
  */
 using System;
@@ -55,8 +55,13 @@ namespace OnePF
         public static event Action<Purchase> consumePurchaseSucceededEvent;
         public static event Action<string> consumePurchaseFailedEvent;
 
-        /// <summary>The store's answer to a call, always the unpaid one.</summary>
+        /// <summary>The store's answer to a call, always the unpaid one, on the next frame.</summary>
         internal static void Answer(string call, string sku)
+        {
+            UnityEngine.Engine.Later(() => Deliver(call, sku));
+        }
+
+        static void Deliver(string call, string sku)
         {
             switch (call)
             {

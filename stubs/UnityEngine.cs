@@ -325,6 +325,7 @@ namespace UnityEngine
         internal static readonly List<Coroutine> routines = new List<Coroutine>();
         internal static readonly List<(string name, Action build)> scenes = new List<(string, Action)>();
         internal static readonly List<AsyncOperation> loads = new List<AsyncOperation>();
+        static readonly List<Action> later = new List<Action>();
         internal static bool building, quit;
         internal static int activeScene = -1, frame;
 
@@ -338,7 +339,7 @@ namespace UnityEngine
         public static void Reset()
         {
             foreach (var o in objects.ToArray()) { Destroy(o); }
-            invokes.Clear(); routines.Clear(); scenes.Clear(); loads.Clear();
+            invokes.Clear(); routines.Clear(); scenes.Clear(); loads.Clear(); later.Clear();
             PlayerPrefs.DeleteAll();
             activeScene = -1; frame = 0; quit = false;
             Time.timeScale = 1; Time.time = 0; Time.deltaTime = 0;
@@ -348,10 +349,20 @@ namespace UnityEngine
         public static void Press(KeyCode key) { Input.pressed = key; Frame(); }
         public static void Run(float seconds) { for (float t = 0; t < seconds - FrameTime / 2; t += FrameTime) { Frame(); } }
 
-        /// <summary>One frame: pending loads, then Start, Update, due invokes and coroutines.</summary>
+        /// <summary>For a service's answer: runs at the start of the next frame.</summary>
+        internal static void Later(Action answer) { later.Add(answer); }
+
+        /// <summary>One frame: answers and loads pending, then Start, Update, due invokes and coroutines.</summary>
         public static void Frame()
         {
             frame++;
+            var answers = later.ToArray();
+            later.Clear();
+            foreach (var answer in answers)
+            {
+                try { answer(); }
+                catch (Exception e) { Debug.LogError(e); }
+            }
             foreach (var op in loads.ToArray())
             {
                 if (op.progress < 0.9f) { op.progress = Math.Min(0.9f, op.progress + 0.3f); continue; }

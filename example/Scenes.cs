@@ -90,6 +90,7 @@ public static class Scenes
         game.isSegull_level = index == 4;
         Fill(game, "segull pauseDialogue completeDialogue failedDialogue Alert alert_fuel fuel_Counter_bg fuel_end_text Wrong_Landing stars_on_Complete gamePlay joyStick loading");
         for (int i = 0; i < 5; i++) { game.Player_Collection[i].AddComponent<HeliController>(); }
+        game.Camera_Start_anim.GetComponent<SmoothFollow>().enabled = false;
         game.squareCheckPoint.transform.position = new Vector3(0, 0, 500);
         game.pauseDialogue.AddComponent<AdTips>();
         Fill(Script<InappPurchases>("InappPurchases"));

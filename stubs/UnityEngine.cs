@@ -48,7 +48,6 @@ namespace UnityEngine
             Engine.objects.Add(this);
         }
 
-        public bool activeSelf { get { return active; } }
         public bool activeInHierarchy { get { return !destroyed && active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
         public void SetActive(bool value)
@@ -174,7 +173,7 @@ namespace UnityEngine
         internal bool playing;
     }
 
-    public enum PlayMode { StopSameLayer, StopAll }
+    public enum PlayMode { StopSameLayer }
 
     /// <summary>Clips are art, so every clip name has a blank one-second clip.</summary>
     public class Animation : Behaviour

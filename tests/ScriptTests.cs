@@ -83,7 +83,8 @@ public class ScriptTests : Play
     {
         ToMenu();
         Do("drag RewardVideoManager 40 -20");
-        Assert.Equal((40f, -20f), (GameObject.Find("RewardVideoManager").transform.position.x, GameObject.Find("RewardVideoManager").transform.position.y));
+        var at = GameObject.Find("RewardVideoManager").transform.position;
+        Assert.Equal((40f, -20f), (at.x, at.y));
     }
 
     [Fact]

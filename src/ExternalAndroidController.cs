@@ -326,7 +326,8 @@ public class ExternalAndroidController : MonoBehaviour
     {
         // Only the active scene's flag is used up: for a matching index the first call returns
         // true and clears the flag. For any other index it returns that flag without clearing it.
-        // An index outside the list throws, and before Init fills the list every index does.
+        // An index outside the list, as every index is before Init fills it, returns false.
+        if (Count >= OnFirstOpenScenes.Count) { return false; }
         if (Count == SceneManager.GetActiveScene().buildIndex)
         {
             if (OnFirstOpenScenes[Count])

@@ -17,6 +17,7 @@ public class MouseDrag : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDra
     Vector3 office;
     public void OnBeginDrag(PointerEventData eventData)
     {
+        pos = Vector3.zero;
         StartCoroutine("PosUpdate");
         _isDrag = true;
         StartCoroutine(OpenIsMouseDown());

@@ -87,7 +87,9 @@ public class PlaySound : MonoBehaviour
             }
         } else {
             for (int i = 0; i < awakeAudioSources.Length; i++) {
-                awakeAudioSources [i].Pause ();
+                if ((bool)awakeAudioSources [i]) {
+                    awakeAudioSources [i].Pause ();
+                }
             }
         }
     }
@@ -103,7 +105,9 @@ public class PlaySound : MonoBehaviour
             }
         } else {
             for (int i = 0; i < PlaneAudioSources.Length; i++) {
-                PlaneAudioSources [i].Pause ();
+                if ((bool)PlaneAudioSources [i]) {
+                    PlaneAudioSources [i].Pause ();
+                }
             }
         }
     }
@@ -120,7 +124,9 @@ public class PlaySound : MonoBehaviour
             }
         } else {
             for (int i = 0; i < FlyAudioSources.Length; i++) {
-                FlyAudioSources [i].Pause ();
+                if ((bool)FlyAudioSources [i]) {
+                    FlyAudioSources [i].Pause ();
+                }
             }
         }
     }
@@ -129,11 +135,15 @@ public class PlaySound : MonoBehaviour
     {
         for (int i = 0; i < FlyAudioSources.Length; i++) {
 
-            FlyAudioSources [i].Pause ();
+            if ((bool)FlyAudioSources [i]) {
+                FlyAudioSources [i].Pause ();
+            }
 
         }
         for (int i = 0; i < PlaneAudioSources.Length; i++) {
-            PlaneAudioSources [i].Pause ();
+            if ((bool)PlaneAudioSources [i]) {
+                PlaneAudioSources [i].Pause ();
+            }
 
         }
     }
@@ -141,7 +151,9 @@ public class PlaySound : MonoBehaviour
     public void PauseBgMusic ()
     {
         for (int i = 0; i < awakeAudioSources.Length; i++) {
-            awakeAudioSources [i].Pause ();
+            if ((bool)awakeAudioSources [i]) {
+                awakeAudioSources [i].Pause ();
+            }
         }
 
     }

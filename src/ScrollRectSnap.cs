@@ -43,7 +43,7 @@ public class ScrollRectSnap : MonoBehaviour {
 
 			stepSize = 1.0f / (screens-1);
 
-			for (int i = 0; i < screens; i++) 
+			for (int i = 1; i < screens; i++) // points [0] stays 0, also for one screen, whose step is infinite
 			{
 				points [i] = i * stepSize;
 			}
@@ -76,7 +76,7 @@ public class ScrollRectSnap : MonoBehaviour {
 
 			stepSize = 1.0f / (screens-1);
 
-			for (int i = 0; i < screens; i++) 
+			for (int i = 1; i < screens; i++) // points [0] stays 0, also for one screen, whose step is infinite
 			{
 				points [i] = i * stepSize;
 			}

@@ -73,6 +73,7 @@ public class SplashManager : MonoBehaviour {
             {
                 SceneManager.LoadScene(sliderMgr.levelIndex);
                 Debug.Log("====使用备用加载方案");
+                break;
             }
             i += Time.deltaTime;
         }

@@ -241,6 +241,7 @@ namespace UnityEngine
         public static float Abs(float f) { return Math.Abs(f); }
         public static float Clamp(float v, float min, float max) { return Math.Clamp(v, min, max); }
         public static int Clamp(int v, int min, int max) { return Math.Clamp(v, min, max); }
+        public static int Max(int a, int b) { return Math.Max(a, b); }
         public static float Clamp01(float v) { return Math.Clamp(v, 0f, 1f); }
         public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
         public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }

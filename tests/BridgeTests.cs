@@ -71,6 +71,16 @@ public class BridgeTests : Play
     }
 
     [Fact]
+    public void SceneOpenedBeforeInitAsksForNoInterstitial()
+    {
+        Scenes.Register();
+        UnityEngine.SceneManagement.SceneManager.LoadScene(1);
+        Do("wait 1");
+        Assert.Equal((1, 0), (Scene, Count("Unity====Menu：场景下 播放广告")));
+        Assert.DoesNotContain("ArgumentOutOfRangeException", Output);
+    }
+
+    [Fact]
     public void AdTipsAsksEachTimeItsDialogueOpens()
     {
         ToLevel(1);

@@ -1,3 +1,6 @@
+using System.Collections;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -14,6 +17,17 @@ public class ScriptTests : Play
         Assert.InRange(Get<Slider>("LoadingBar").value, 0.1f, 0.9f);
         Do("wait 0.5");
         Assert.Equal((3, false), (Scene, On("LoadingBar")));
+    }
+
+    [Fact]
+    public void StalledLoadFallsBackToOneSceneLoad()
+    {
+        ToMenu();
+        Do("send SliderMgr enableSlider 3", "wait 2.05");
+        // The pending load stalls: the engine drops it, as if it never finished.
+        ((IList)typeof(Engine).GetField("loads", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+        Do("wait 6");
+        Assert.Equal((3, false, 1), (Scene, On("LoadingBar"), Count("====使用备用加载方案")));
     }
 
     [Fact]
@@ -37,6 +51,18 @@ public class ScriptTests : Play
         Do("send PlaySound PlayStarSound", "send PlaySound flySound_Pause");
         Assert.Equal(1, Count("Sound: star_Sound"));
         Assert.Equal((false, false), (Get<AudioSource>("PlaneAudioSources0").isPlaying, Get<AudioSource>("FlyAudioSources0").isPlaying));
+    }
+
+    [Fact]
+    public void SoundOffPausesTheSourcesPastAnEmptySlot()
+    {
+        ToMenu();
+        var sound = Get<PlaySound>("PlaySound");
+        sound.awakeAudioSources = new[] { null, sound.awakeAudioSources[0] };
+        sound.PlaneAudioSources = new[] { null, sound.PlaneAudioSources[0] };
+        sound.FlyAudioSources = new[] { null, sound.FlyAudioSources[0] };
+        Do("send Main_Menu MenuMusic_click false", "send Main_Menu MenuSound_click false");
+        Assert.Equal((false, false, false), (sound.awakeAudioSources[1].isPlaying, sound.PlaneAudioSources[1].isPlaying, sound.FlyAudioSources[1].isPlaying));
     }
 
     [Fact]
@@ -66,6 +92,17 @@ public class ScriptTests : Play
         scroll.horizontalNormalizedPosition = 0.6f;
         Do("send LevelPages DragEnd", "wait 2");
         Assert.Equal(1, pages.index);
+    }
+
+    [Fact]
+    public void OneLevelPageHasNoTurnsAndSnapsToItsPoint()
+    {
+        ToMenu();
+        Engine.Objects.First(o => o.name == "LevelPages").GetComponent<ScrollRectSnap>().screens = 1;
+        Do("send Main_Menu play", "wait 1.1", "send Main_Menu select_level_dialogue", "wait 2");
+        Assert.Equal((0, false, false), (Get<ScrollRectSnap>("LevelPages").index, On("previous_btn"), On("next_btn")));
+        Do("send LevelPages OnDrag", "send LevelPages DragEnd", "wait 2");
+        Assert.InRange(Get<ScrollRect>("LevelPages").horizontalNormalizedPosition, 0f, 0.01f);
     }
 
     [Fact]

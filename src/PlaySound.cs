@@ -31,7 +31,7 @@ public class PlaySound : MonoBehaviour
     public static PlaySound instance;
     void Awake ()
     {
-        PlaySound.instance = this;
+        instance = this;
         if (PlayerPrefs.HasKey ("BackgroundSound")) {
             MyAudioSettings.background = PlayerPrefs.GetInt ("BackgroundSound");
         }
@@ -56,9 +56,9 @@ public class PlaySound : MonoBehaviour
         if (MyAudioSettings.soundEffects == 1) {
             if (loop) {
                 audioSrc.Play ();
-            } else if ((bool)clip) {
+            } else if (clip) {
                 audioSrc.PlayOneShot (clip, volume);
-            } else if ((bool)audioSrc.clip) {
+            } else if (audioSrc.clip) {
                 audioSrc.PlayOneShot (audioSrc.clip, volume);
             }
         }
@@ -66,12 +66,12 @@ public class PlaySound : MonoBehaviour
 
     public static void PlayOneShot (AudioSource audioSrc, AudioClip clip = null, float volume = 1f, bool loop = false)
     {
-        PlaySound.PlayEffect (audioSrc, clip, volume, loop);
+        PlayEffect (audioSrc, clip, volume, loop);
     }
 
     public void PlayClipAtPoint (AudioClip clip, Vector3 position, float volume = 1.0f)
     {
-        if (MyAudioSettings.soundEffects == 1 && (bool)clip) {
+        if (MyAudioSettings.soundEffects == 1 && clip) {
             AudioSource.PlayClipAtPoint (clip, position, volume);
         }
     }
@@ -81,13 +81,13 @@ public class PlaySound : MonoBehaviour
 
         if (MyAudioSettings.background == 1) {
             for (int i = 0; i < awakeAudioSources.Length; i++) {
-                if ((bool)awakeAudioSources [i]) {
+                if (awakeAudioSources [i]) {
                     awakeAudioSources [i].Play ();
                 }
             }
         } else {
             for (int i = 0; i < awakeAudioSources.Length; i++) {
-                if ((bool)awakeAudioSources [i]) {
+                if (awakeAudioSources [i]) {
                     awakeAudioSources [i].Pause ();
                 }
             }
@@ -99,13 +99,13 @@ public class PlaySound : MonoBehaviour
 
         if (MyAudioSettings.soundEffects == 1) {
             for (int i = 0; i < PlaneAudioSources.Length; i++) {
-                if ((bool)PlaneAudioSources [i]) {
+                if (PlaneAudioSources [i]) {
                     PlaneAudioSources [i].Play ();
                 }
             }
         } else {
             for (int i = 0; i < PlaneAudioSources.Length; i++) {
-                if ((bool)PlaneAudioSources [i]) {
+                if (PlaneAudioSources [i]) {
                     PlaneAudioSources [i].Pause ();
                 }
             }
@@ -118,13 +118,13 @@ public class PlaySound : MonoBehaviour
 
         if (MyAudioSettings.soundEffects == 1) {
             for (int i = 0; i < FlyAudioSources.Length; i++) {
-                if ((bool)FlyAudioSources [i]) {
+                if (FlyAudioSources [i]) {
                     FlyAudioSources [i].Play ();
                 }
             }
         } else {
             for (int i = 0; i < FlyAudioSources.Length; i++) {
-                if ((bool)FlyAudioSources [i]) {
+                if (FlyAudioSources [i]) {
                     FlyAudioSources [i].Pause ();
                 }
             }
@@ -135,13 +135,13 @@ public class PlaySound : MonoBehaviour
     {
         for (int i = 0; i < FlyAudioSources.Length; i++) {
 
-            if ((bool)FlyAudioSources [i]) {
+            if (FlyAudioSources [i]) {
                 FlyAudioSources [i].Pause ();
             }
 
         }
         for (int i = 0; i < PlaneAudioSources.Length; i++) {
-            if ((bool)PlaneAudioSources [i]) {
+            if (PlaneAudioSources [i]) {
                 PlaneAudioSources [i].Pause ();
             }
 
@@ -151,7 +151,7 @@ public class PlaySound : MonoBehaviour
     public void PauseBgMusic ()
     {
         for (int i = 0; i < awakeAudioSources.Length; i++) {
-            if ((bool)awakeAudioSources [i]) {
+            if (awakeAudioSources [i]) {
                 awakeAudioSources [i].Pause ();
             }
         }
@@ -160,136 +160,136 @@ public class PlaySound : MonoBehaviour
 
     public void PlayButtonSound ()
     {
-        if (MyAudioSettings.soundEffects == 1 && (bool)buttonClickSound && (bool)main_camera) { // Only call method if we're not muted
-            AudioSource.PlayClipAtPoint (buttonClickSound, main_camera.position, (float)MyAudioSettings.soundEffects);
+        if (MyAudioSettings.soundEffects == 1 && buttonClickSound && main_camera) { // Only call method if we're not muted
+            AudioSource.PlayClipAtPoint (buttonClickSound, main_camera.position, MyAudioSettings.soundEffects);
         }
     }
 
     public void PlayCrashSound ()
     {
-        if (MyAudioSettings.soundEffects == 1 && (bool)explosionSound && (bool)main_camera) { // Only call method if we're not muted
-            AudioSource.PlayClipAtPoint (explosionSound, main_camera.position, (float)MyAudioSettings.soundEffects);
+        if (MyAudioSettings.soundEffects == 1 && explosionSound && main_camera) { // Only call method if we're not muted
+            AudioSource.PlayClipAtPoint (explosionSound, main_camera.position, MyAudioSettings.soundEffects);
         }
     }
 
     public void PlaysplashSound ()
     {
-        if (MyAudioSettings.soundEffects == 1 && (bool)splashSound && (bool)main_camera) { // Only call method if we're not muted
-            AudioSource.PlayClipAtPoint (splashSound, main_camera.position, (float)MyAudioSettings.soundEffects);
+        if (MyAudioSettings.soundEffects == 1 && splashSound && main_camera) { // Only call method if we're not muted
+            AudioSource.PlayClipAtPoint (splashSound, main_camera.position, MyAudioSettings.soundEffects);
         }
     }
     public void PlayCollectSound ()
     {
-        if (MyAudioSettings.soundEffects == 1 && (bool)collectSound && (bool)main_camera) { // Only call method if we're not muted
-            AudioSource.PlayClipAtPoint (collectSound, main_camera.position, (float)MyAudioSettings.soundEffects);
+        if (MyAudioSettings.soundEffects == 1 && collectSound && main_camera) { // Only call method if we're not muted
+            AudioSource.PlayClipAtPoint (collectSound, main_camera.position, MyAudioSettings.soundEffects);
         }
     }
     public void PlayStarSound ()
     {
-        if (MyAudioSettings.soundEffects == 1 && (bool)star_Sound && (bool)main_camera) { // Only call method if we're not muted
-            AudioSource.PlayClipAtPoint (star_Sound, main_camera.position, (float)MyAudioSettings.soundEffects);
+        if (MyAudioSettings.soundEffects == 1 && star_Sound && main_camera) { // Only call method if we're not muted
+            AudioSource.PlayClipAtPoint (star_Sound, main_camera.position, MyAudioSettings.soundEffects);
         }
     }
 
     public void PlayWelldoneSound ()
     {
-        if (MyAudioSettings.soundEffects == 1 && (bool)Welldone && (bool)main_camera) { // Only call method if we're not muted
-            AudioSource.PlayClipAtPoint (Welldone, main_camera.position, (float)MyAudioSettings.soundEffects);
+        if (MyAudioSettings.soundEffects == 1 && Welldone && main_camera) { // Only call method if we're not muted
+            AudioSource.PlayClipAtPoint (Welldone, main_camera.position, MyAudioSettings.soundEffects);
         }
     }
     public void PlayFailedSound ()
     {
-        if (MyAudioSettings.soundEffects == 1 && (bool)mission_failed && (bool)main_camera) { // Only call method if we're not muted
-            AudioSource.PlayClipAtPoint (mission_failed, main_camera.position, (float)MyAudioSettings.soundEffects);
+        if (MyAudioSettings.soundEffects == 1 && mission_failed && main_camera) { // Only call method if we're not muted
+            AudioSource.PlayClipAtPoint (mission_failed, main_camera.position, MyAudioSettings.soundEffects);
         }
     }
     public void PlayCompleteSound ()
     {
-        if (MyAudioSettings.soundEffects == 1 && (bool)mission_complete && (bool)main_camera) { // Only call method if we're not muted
-            AudioSource.PlayClipAtPoint (mission_complete, main_camera.position, (float)MyAudioSettings.soundEffects);
+        if (MyAudioSettings.soundEffects == 1 && mission_complete && main_camera) { // Only call method if we're not muted
+            AudioSource.PlayClipAtPoint (mission_complete, main_camera.position, MyAudioSettings.soundEffects);
         }
     }
     public void PlayGearInSound ()
     {
-        if (MyAudioSettings.soundEffects == 1 && (bool)landing_in && (bool)main_camera) { // Only call method if we're not muted
-            AudioSource.PlayClipAtPoint (landing_in, main_camera.position, (float)MyAudioSettings.soundEffects);
+        if (MyAudioSettings.soundEffects == 1 && landing_in && main_camera) { // Only call method if we're not muted
+            AudioSource.PlayClipAtPoint (landing_in, main_camera.position, MyAudioSettings.soundEffects);
         }
     }
     public void PlayGearOutSound ()
     {
-        if (MyAudioSettings.soundEffects == 1 && (bool)landing_out && (bool)main_camera) { // Only call method if we're not muted
-            AudioSource.PlayClipAtPoint (landing_out, main_camera.position, (float)MyAudioSettings.soundEffects);
+        if (MyAudioSettings.soundEffects == 1 && landing_out && main_camera) { // Only call method if we're not muted
+            AudioSource.PlayClipAtPoint (landing_out, main_camera.position, MyAudioSettings.soundEffects);
         }
     }
     public void PlayFollowRouteSound ()
     {
-        if (MyAudioSettings.soundEffects == 1 && (bool)follow_route_line && (bool)main_camera) { // Only call method if we're not muted
-            AudioSource.PlayClipAtPoint (follow_route_line, main_camera.position, (float)MyAudioSettings.soundEffects);
+        if (MyAudioSettings.soundEffects == 1 && follow_route_line && main_camera) { // Only call method if we're not muted
+            AudioSource.PlayClipAtPoint (follow_route_line, main_camera.position, MyAudioSettings.soundEffects);
         }
     }
     public void PlayOutOfRouteSound ()
     {
-        if (MyAudioSettings.soundEffects == 1 && (bool)out_of_route && (bool)main_camera) { // Only call method if we're not muted
-            AudioSource.PlayClipAtPoint (out_of_route, main_camera.position, (float)MyAudioSettings.soundEffects);
+        if (MyAudioSettings.soundEffects == 1 && out_of_route && main_camera) { // Only call method if we're not muted
+            AudioSource.PlayClipAtPoint (out_of_route, main_camera.position, MyAudioSettings.soundEffects);
         }
     }
     public void PlayPassThroughSound ()
     {
-        if (MyAudioSettings.soundEffects == 1 && (bool)pass_through_squares && (bool)main_camera) { // Only call method if we're not muted
-            AudioSource.PlayClipAtPoint (pass_through_squares, main_camera.position, (float)MyAudioSettings.soundEffects);
+        if (MyAudioSettings.soundEffects == 1 && pass_through_squares && main_camera) { // Only call method if we're not muted
+            AudioSource.PlayClipAtPoint (pass_through_squares, main_camera.position, MyAudioSettings.soundEffects);
         }
     }
     public void PlayIncreaseSpeedSound ()
     {
-        if (MyAudioSettings.soundEffects == 1 && (bool)increase_speed && (bool)main_camera) { // Only call method if we're not muted
-            AudioSource.PlayClipAtPoint (increase_speed, main_camera.position, (float)MyAudioSettings.soundEffects);
+        if (MyAudioSettings.soundEffects == 1 && increase_speed && main_camera) { // Only call method if we're not muted
+            AudioSource.PlayClipAtPoint (increase_speed, main_camera.position, MyAudioSettings.soundEffects);
         }
     }
     public void PlayLandedSuccessfullySound ()
     {
-        if (MyAudioSettings.soundEffects == 1 && (bool)LandedSuccessfully && (bool)main_camera) { // Only call method if we're not muted
-            AudioSource.PlayClipAtPoint (LandedSuccessfully, main_camera.position, (float)MyAudioSettings.soundEffects);
+        if (MyAudioSettings.soundEffects == 1 && LandedSuccessfully && main_camera) { // Only call method if we're not muted
+            AudioSource.PlayClipAtPoint (LandedSuccessfully, main_camera.position, MyAudioSettings.soundEffects);
         }
     }
     public void PlaySlowSpeedSound ()
     {
-        if (MyAudioSettings.soundEffects == 1 && (bool)slow_speed_down && (bool)main_camera) { // Only call method if we're not muted
-            AudioSource.PlayClipAtPoint (slow_speed_down, main_camera.position, (float)MyAudioSettings.soundEffects);
+        if (MyAudioSettings.soundEffects == 1 && slow_speed_down && main_camera) { // Only call method if we're not muted
+            AudioSource.PlayClipAtPoint (slow_speed_down, main_camera.position, MyAudioSettings.soundEffects);
         }
     }
     public void PlayBrakeSound ()
     {
-        if (MyAudioSettings.soundEffects == 1 && (bool)brake && (bool)main_camera) { // Only call method if we're not muted
+        if (MyAudioSettings.soundEffects == 1 && brake && main_camera) { // Only call method if we're not muted
             AudioSource.PlayClipAtPoint (brake, main_camera.position, 0.7f);
         }
     }
     public void PlayLovely_seaside_Sound ()
     {
-        if (MyAudioSettings.soundEffects == 1 && (bool)lovely_seaside && (bool)main_camera) { // Only call method if we're not muted
-            AudioSource.PlayClipAtPoint (lovely_seaside, main_camera.position, (float)MyAudioSettings.soundEffects);
+        if (MyAudioSettings.soundEffects == 1 && lovely_seaside && main_camera) { // Only call method if we're not muted
+            AudioSource.PlayClipAtPoint (lovely_seaside, main_camera.position, MyAudioSettings.soundEffects);
         }
     }
     public void PlayDont_WorrySound ()
     {
-        if (MyAudioSettings.soundEffects == 1 && (bool)dont_worry && (bool)main_camera) { // Only call method if we're not muted
-            AudioSource.PlayClipAtPoint (dont_worry, main_camera.position, (float)MyAudioSettings.soundEffects);
+        if (MyAudioSettings.soundEffects == 1 && dont_worry && main_camera) { // Only call method if we're not muted
+            AudioSource.PlayClipAtPoint (dont_worry, main_camera.position, MyAudioSettings.soundEffects);
         }
     }
     public void PlayO_myGoshSound ()
     {
-        if (MyAudioSettings.soundEffects == 1 && (bool)oh_my_gosh && (bool)main_camera) { // Only call method if we're not muted
-            AudioSource.PlayClipAtPoint (oh_my_gosh, main_camera.position, (float)MyAudioSettings.soundEffects);
+        if (MyAudioSettings.soundEffects == 1 && oh_my_gosh && main_camera) { // Only call method if we're not muted
+            AudioSource.PlayClipAtPoint (oh_my_gosh, main_camera.position, MyAudioSettings.soundEffects);
         }
     }
     public void PlayThe_Engine_blownSound ()
     {
-        if (MyAudioSettings.soundEffects == 1 && (bool)the_engine_is_almost_to_blow && (bool)main_camera) { // Only call method if we're not muted
-            AudioSource.PlayClipAtPoint (the_engine_is_almost_to_blow, main_camera.position, (float)MyAudioSettings.soundEffects);
+        if (MyAudioSettings.soundEffects == 1 && the_engine_is_almost_to_blow && main_camera) { // Only call method if we're not muted
+            AudioSource.PlayClipAtPoint (the_engine_is_almost_to_blow, main_camera.position, MyAudioSettings.soundEffects);
         }
     }
     public void play_Typing_Sound1 ()
     {
-        if (MyAudioSettings.soundEffects == 1 && (bool)typing_Sound && (bool)main_camera) { // Only call method if we're not muted
+        if (MyAudioSettings.soundEffects == 1 && typing_Sound && main_camera) { // Only call method if we're not muted
             AudioSource.PlayClipAtPoint (typing_Sound, main_camera.position, UnityEngine.Random.Range (0.2f, 0.3f));
         }
     }

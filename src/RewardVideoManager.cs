@@ -44,9 +44,8 @@ public class RewardVideoManager : MonoBehaviour
 	{
 		Bg.SetActive(true);
 		CoinWd.SetActive(true);
-		int Tlm = 1000;
 		PlayerPrefs.SetInt("ReawrdVideoTag", 1000);
-		CoinCound.text = Tlm + string.Empty;
+		CoinCound.text = "1000";
 	}
 	public void OnClickWatchAd()
 	{

@@ -313,9 +313,7 @@ public class Store_Manager : MonoBehaviour
         }
         if (PlayerPrefs.HasKey("lastTime"))
         {
-            string time1 = PlayerPrefs.GetString("lastTime");
-            DateTime time2 = Convert.ToDateTime(time1);
-            lastTime = time2;
+            lastTime = Convert.ToDateTime(PlayerPrefs.GetString("lastTime"));
         }
         if (health_val >= 10000)
         {

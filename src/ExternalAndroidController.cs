@@ -311,10 +311,9 @@ public class ExternalAndroidController : MonoBehaviour
         // Appends today's long date string, in the device culture's format, to a slash-separated
         // history in AllDay, so the first call on a date returns true and later ones false; the
         // match is by substring and the history grows by one entry per day.
-        if (!PlayerPrefs.GetString("AllDay").Contains(DateTime.Now.ToLongDateString().ToString()))
+        if (!PlayerPrefs.GetString("AllDay").Contains(DateTime.Now.ToLongDateString()))
         {
-            string temp = PlayerPrefs.GetString("AllDay");
-            PlayerPrefs.SetString("AllDay", temp + '/' + DateTime.Now.ToLongDateString().ToString());
+            PlayerPrefs.SetString("AllDay", PlayerPrefs.GetString("AllDay") + '/' + DateTime.Now.ToLongDateString());
             return true;
         }
         return false;
@@ -322,17 +321,17 @@ public class ExternalAndroidController : MonoBehaviour
     /// <summary>
     /// 判断当前场景是否是首次打开  执行一次；首次返回true ；非首次返回false；
     /// </summary>
-    public bool GetOnFirstOpenScene(int Count)
+    public bool GetOnFirstOpenScene(int sceneIndex)
     {
         // Only the active scene's flag is used up: for a matching index the first call returns
         // true and clears the flag. For any other index it returns that flag without clearing it.
         // An index outside the list, as every index is before Init fills it, returns false.
-        if (Count >= OnFirstOpenScenes.Count) { return false; }
-        if (Count == SceneManager.GetActiveScene().buildIndex)
+        if (sceneIndex >= OnFirstOpenScenes.Count) { return false; }
+        if (sceneIndex == SceneManager.GetActiveScene().buildIndex)
         {
-            if (OnFirstOpenScenes[Count])
+            if (OnFirstOpenScenes[sceneIndex])
             {
-                OnFirstOpenScenes[Count] = false;
+                OnFirstOpenScenes[sceneIndex] = false;
                 Debug.Log("Unity==场景首次运行");
                 return true;
             }
@@ -343,7 +342,7 @@ public class ExternalAndroidController : MonoBehaviour
             }
         }
         Debug.Log("Unity==场景编号不匹配");
-        return OnFirstOpenScenes[Count];
+        return OnFirstOpenScenes[sceneIndex];
     }
     #endregion
 

@@ -34,7 +34,7 @@ public class GameTimeController : MonoBehaviour
         time = 0.0;
         if (ExternalAndroidController.Inter.G_gameType == ExternalAndroidController.GameType.GUANGGAOBAO || ExternalAndroidController.Inter.G_gameType == ExternalAndroidController.GameType.HEIBAO)
         {
-            StartCoroutine(EveryAdTime30s());
+            StartCoroutine(EveryAdTime15s());
             Debug.Log("Unity===计时广告开启");
         }
 
@@ -49,13 +49,12 @@ public class GameTimeController : MonoBehaviour
         time += Time.deltaTime;
     }
 
-    public IEnumerator EveryAdTime30s()
+    public IEnumerator EveryAdTime15s()
     {
         for (float i = 0f; ;)
         {
             yield return null;
-            // The threshold is 15 seconds of summed frame time even though the name says 30; at 60
-            // fps about 900 frames pass between ObAd calls.
+            // 15 seconds of summed frame time: at 60 fps about 900 frames pass between ObAd calls.
             if (i >= 15)
             { i = 0;ExternalAndroidController.Inter.ObAd(); }
             i += Time.deltaTime;

@@ -14,7 +14,7 @@ public class MouseDrag : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDra
     bool _isDrag = false;
     bool _isMouseDown = false;
     Vector3 pos;
-    Vector3 office;
+    Vector3 lastMousePosition;
     public void OnBeginDrag(PointerEventData eventData)
     {
         pos = Vector3.zero;
@@ -30,9 +30,9 @@ public class MouseDrag : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDra
             {
                 if (_isMouseDown)
                 {
-                    pos = office - Input.mousePosition;
+                    pos = lastMousePosition - Input.mousePosition;
                 }
-                office = Input.mousePosition;
+                lastMousePosition = Input.mousePosition;
             }
             yield return null;
 

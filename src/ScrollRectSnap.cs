@@ -29,7 +29,7 @@ public class ScrollRectSnap : MonoBehaviour {
 
 	bool screen_fwd = true;
 	bool screen_bkw = true;
-	float scrol_cash = -1f;
+	float scroll_cache = -1f;
 	// Use this for initialization
 	private void  OnEnable()
 	{
@@ -59,9 +59,9 @@ public class ScrollRectSnap : MonoBehaviour {
 			PreviousItem ();
 		}
 
-		if (scrol_cash != -1f) {
-			targetH = scrol_cash;
-			scroll.horizontalNormalizedPosition = scrol_cash;
+		if (scroll_cache != -1f) {
+			targetH = scroll_cache;
+			scroll.horizontalNormalizedPosition = scroll_cache;
 		}
 	}
 
@@ -98,7 +98,7 @@ public class ScrollRectSnap : MonoBehaviour {
 				NextItem ();
 			}
 		}
-		scrol_cash = targetH;
+		scroll_cache = targetH;
 	
 
 	}
